@@ -1,0 +1,116 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace CLInterface
+{
+	//////////////////////////////////////
+	//
+	// CardInputs
+	//
+	//////////////////////////////////////
+
+	public class CardInputs : IDisposable
+	{
+		private unsafe CardInputsBase* m_ptr;
+
+		public unsafe CardInputs()
+		{
+			CardInputsBase* temp = (CardInputsBase*)Marshal.AllocHGlobal(88).ToPointer();
+			bool constructed = false;
+			CardInputsBase* created;
+			try
+			{
+				if (temp != null)
+				{
+					created = temp->Initialize();
+				}
+				else
+				{
+					created = null;
+				}
+				constructed = true;
+			}
+			finally
+			{
+				// Frees the raw block only when Initialize threw, so a failed construction does
+				// not leak the 88 bytes.
+				if (!constructed)
+				{
+					Marshal.FreeHGlobal((IntPtr)temp);
+				}
+			}
+			m_ptr = created;
+		}
+
+		private unsafe void FinalizeNative()
+		{
+			CardInputsBase* native = m_ptr;
+			if (native != null)
+			{
+				native->Destroy();
+				Marshal.FreeHGlobal((IntPtr)native);
+			}
+		}
+
+		private unsafe void DestroyNative()
+		{
+			CardInputsBase* native = m_ptr;
+			if (native != null)
+			{
+				native->Destroy();
+				Marshal.FreeHGlobal((IntPtr)native);
+			}
+			// Clearing the pointer turns a second Dispose into a no-op instead of destroying and
+			// freeing the same block twice.
+			m_ptr = null;
+		}
+
+		public unsafe void nbSimulations_set(int i_)
+		{
+			m_ptr->set_nbSimulations(i_);
+		}
+
+		public unsafe double calculateGain()
+		{
+			return m_ptr->calculateGain();
+		}
+
+		public unsafe double getProbaWinFull(int i_, int j_)
+		{
+			return m_ptr->getProbaWinFull(i_, j_);
+		}
+
+		public unsafe string getProbaWinFullString(int i_)
+		{
+			// Copies the native null-terminated text into a new managed string.
+			return new string(m_ptr->getProbaWinFullString(i_));
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool isError()
+		{
+			// Any nonzero CPIvide counts as an error.
+			return m_ptr->CPIvide != 0;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			if (A_0)
+			{
+				DestroyNative();
+			}
+			else
+			{
+				FinalizeNative();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,73 @@
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace Gui
+{
+    class ControlSize
+    {
+        public int m_top = 30;
+        public int m_left = 7;
+        public int m_width = 455;
+        public int m_height = 600;
+
+        /// <summary>
+        /// Copies the control's current bounds, so later moves of the control are not reflected
+        /// here.
+        /// </summary>
+        public ControlSize(Control but_)
+        {
+            m_top = but_.Top;
+            m_left = but_.Left;
+            m_width = but_.Width;
+            m_height = but_.Height;
+        }
+
+        public ControlSize(int top_, int left_, int width_, int height_)
+        {
+            m_top = top_;
+            m_left = left_;
+            m_width = width_;
+            m_height = height_;
+        }
+    }
+
+    class TagClass
+    {
+        public int m_id = -1;
+        public string m_tag = "";
+        public bool m_resize = true;
+
+        public TagClass(int id_, string tag_, bool resize_)
+        {
+            m_id = id_;
+            m_tag = tag_;
+            m_resize = resize_;
+        }
+    }
+
+    class ButtonBorderless : Button
+    {
+        public ButtonBorderless()
+        {
+            this.FlatStyle = FlatStyle.Flat;
+            this.FlatAppearance.BorderSize = 0;
+        }
+
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            base.OnPaint(pevent);
+            if (this.Image == null)
+            {
+                // With no image, a 5-pixel pen in the button's own back colour is drawn over the
+                // client rectangle, covering the edge that the base paint leaves.
+                pevent.Graphics.DrawRectangle(new Pen(this.BackColor, 5), this.ClientRectangle);
+            }
+            else
+            {
+                // The image is drawn at its own pixel size from the top-left corner, after the
+                // base paint, so any image or text the base placed stays underneath.
+                pevent.Graphics.DrawImage(this.Image, 0, 0, this.Image.Width, this.Image.Height);
+            }
+        }
+    }
+}
