@@ -71,9 +71,24 @@ namespace CLInterface
 			m_ptr->set_nbSimulations(i_);
 		}
 
+		public unsafe void table_push_back(int card1_, int card2_, int card3_, int card4_, int card5_)
+		{
+			m_ptr->table_push_back(card1_, card2_, card3_, card4_, card5_);
+		}
+
+		public unsafe void players_push_back([MarshalAs(UnmanagedType.U1)] bool active_, int card1_, int card2_)
+		{
+			m_ptr->players_push_back(active_, card1_, card2_);
+		}
+
 		public unsafe double calculateGain()
 		{
 			return m_ptr->calculateGain();
+		}
+
+		public unsafe double getProbaWin(int i_)
+		{
+			return m_ptr->getProbaWin(i_);
 		}
 
 		public unsafe double getProbaWinFull(int i_, int j_)
@@ -85,6 +100,11 @@ namespace CLInterface
 		{
 			// Copies the native null-terminated text into a new managed string.
 			return new string(m_ptr->getProbaWinFullString(i_));
+		}
+
+		public unsafe string error()
+		{
+			return new string(m_ptr->error());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -105,6 +125,11 @@ namespace CLInterface
 			{
 				FinalizeNative();
 			}
+		}
+
+		~CardInputs()
+		{
+			Dispose(false);
 		}
 
 		public void Dispose()

@@ -977,7 +977,9 @@ namespace Gui
             m_CardChooseB.BringToFront();
             ControlSize sizeOri = m_sizesOri[NameOri(this)];
             hidePanels(m_CardChooseB);
-            m_CardChooseB.Focus();
+            // A panel takes no focus: the first "no card" button, never hidden, takes it so that
+            // Escape reaches CardChooseB_KeyDown.
+            m_CardChooseB.Controls["m_CardChooseB_card_53"].Focus();
         }
 
         /// <summary>
@@ -1025,7 +1027,8 @@ namespace Gui
         private void CardChooseB_Click(object sender, EventArgs e)
         {
             var me = e as MouseEventArgs;
-            MouseButtons mouseButtons = me.Button;
+            // A click from the keyboard, or from Mono, comes with a plain EventArgs.
+            MouseButtons mouseButtons = me == null ? MouseButtons.None : me.Button;
             Button card_ = (Button)sender;
             TagClass tag_ = (TagClass)card_.Tag;
             if (!card_.Enabled)
@@ -1067,23 +1070,23 @@ namespace Gui
         #region calculate
         private void findCurrentFolderExe()
         {
-            // A folder counts as found only if noSelect.png exists in it. Paths end in a backslash
-            // because file names are appended directly.
-            m_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Ressources\\";
+            // A folder counts as found only if noSelect.png exists in it. Paths end in a directory
+            // separator because file names are appended directly.
+            m_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar + "Ressources" + Path.DirectorySeparatorChar;
 
             List<string> paths_ = new List<string>();
             paths_.Add(m_path);
 
             if (!System.IO.File.Exists(m_path + "noSelect.png"))
             {
-                m_path = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\New Folder\\";
-                m_path = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\Ressources\\";
+                m_path = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "New Folder" + Path.DirectorySeparatorChar;
+                m_path = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "Ressources" + Path.DirectorySeparatorChar;
                 paths_.Add(m_path);
                 if (!System.IO.File.Exists(m_path + "noSelect.png"))
                 {
                     Uri sourceUri = new Uri(Assembly.GetEntryAssembly().GetName().CodeBase);
-                    m_path = new FileInfo(sourceUri.AbsolutePath).Directory.FullName + "\\Ressources\\";
-                    m_path = new FileInfo(sourceUri.AbsolutePath).Directory.FullName + "\\New Folder\\";
+                    m_path = new FileInfo(sourceUri.AbsolutePath).Directory.FullName + Path.DirectorySeparatorChar + "Ressources" + Path.DirectorySeparatorChar;
+                    m_path = new FileInfo(sourceUri.AbsolutePath).Directory.FullName + Path.DirectorySeparatorChar + "New Folder" + Path.DirectorySeparatorChar;
                     paths_.Add(m_path);
                     if (!System.IO.File.Exists(m_path + "noSelect.png"))
                     {

@@ -3,34 +3,6 @@ using System.Drawing;
 
 namespace Gui
 {
-    class ControlSize
-    {
-        public int m_top = 30;
-        public int m_left = 7;
-        public int m_width = 455;
-        public int m_height = 600;
-
-        /// <summary>
-        /// Copies the control's current bounds, so later moves of the control are not reflected
-        /// here.
-        /// </summary>
-        public ControlSize(Control but_)
-        {
-            m_top = but_.Top;
-            m_left = but_.Left;
-            m_width = but_.Width;
-            m_height = but_.Height;
-        }
-
-        public ControlSize(int top_, int left_, int width_, int height_)
-        {
-            m_top = top_;
-            m_left = left_;
-            m_width = width_;
-            m_height = height_;
-        }
-    }
-
     class TagClass
     {
         public int m_id = -1;
