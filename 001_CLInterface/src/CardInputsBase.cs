@@ -14,7 +14,7 @@ namespace CLInterface
 	//
 	//////////////////////////////////////
 
-	public unsafe struct CardInputsBase
+	internal unsafe struct CardInputsBase
 	{
 		private const int NbCategories = 9;
 		// Per player: the win share, then how often each category was the final hand.
@@ -56,10 +56,6 @@ namespace CLInterface
 			Marshal.FreeHGlobal((IntPtr)m_players);
 			Marshal.FreeHGlobal((IntPtr)m_results);
 			Marshal.FreeHGlobal((IntPtr)m_text);
-			m_players = null;
-			m_results = null;
-			m_text = null;
-			m_nbPlayers = 0;
 		}
 
 		public void set_nbSimulations(int nb_)
@@ -102,15 +98,17 @@ namespace CLInterface
 			{
 				m_results[i] = 0;
 			}
-			CPIvide = check();
+			int nbCards_ = 5 + 2 * m_nbPlayers;
+			// The values of CPIvide index the messages of error().
+			CPIvide = m_nbPlayers == 0 ? 3 : nbCards_ > 52 ? 4 : 0;
 			if (CPIvide != 0)
 			{
 				return 0;
 			}
 
-			// Known cards first, then the deck of the others; slots holds where each unknown goes.
-			int* cards_ = stackalloc int[5 + 2 * m_nbPlayers];
-			int* slots_ = stackalloc int[5 + 2 * m_nbPlayers];
+			// The table's cards, then each player's; slots holds where each unknown card goes.
+			int* cards_ = stackalloc int[nbCards_];
+			int* slots_ = stackalloc int[nbCards_];
 			int* deck_ = stackalloc int[52];
 			bool* used_ = stackalloc bool[52];
 			int nbSlots_ = 0;
@@ -118,16 +116,25 @@ namespace CLInterface
 			{
 				used_[i] = false;
 			}
-			for (int i = 0; i < 5 + 2 * m_nbPlayers; i++)
+			for (int i = 0; i < nbCards_; i++)
 			{
 				int id_ = i < 5 ? m_table[i] : m_players[3 * ((i - 5) / 2) + 1 + (i - 5) % 2];
-				bool dealt_ = i < 5 || m_players[3 * ((i - 5) / 2)] != 0;
 				cards_[i] = id_;
+				if (id_ < -1 || id_ > 51)
+				{
+					CPIvide = 1;
+					return 0;
+				}
 				if (id_ >= 0)
 				{
+					if (used_[id_])
+					{
+						CPIvide = 2;
+						return 0;
+					}
 					used_[id_] = true;
 				}
-				else if (dealt_)
+				else if (i < 5 || m_players[3 * ((i - 5) / 2)] != 0)
 				{
 					slots_[nbSlots_++] = i;
 				}
@@ -249,40 +256,6 @@ namespace CLInterface
 			// Mono's ReAllocHGlobal refuses a null block.
 			IntPtr size_ = (IntPtr)bytes_;
 			return (block_ == null ? Marshal.AllocHGlobal(size_) : Marshal.ReAllocHGlobal((IntPtr)block_, size_)).ToPointer();
-		}
-
-		/// <summary>
-		/// 0 when the input can be dealt, else the index of its message in error().
-		/// </summary>
-		private int check()
-		{
-			if (m_nbPlayers == 0)
-			{
-				return 3;
-			}
-			bool* used_ = stackalloc bool[52];
-			for (int i = 0; i < 52; i++)
-			{
-				used_[i] = false;
-			}
-			for (int i = 0; i < 5 + 2 * m_nbPlayers; i++)
-			{
-				int id_ = i < 5 ? m_table[i] : m_players[3 * ((i - 5) / 2) + 1 + (i - 5) % 2];
-				if (id_ < -1 || id_ > 51)
-				{
-					return 1;
-				}
-				if (id_ == -1)
-				{
-					continue;
-				}
-				if (used_[id_])
-				{
-					return 2;
-				}
-				used_[id_] = true;
-			}
-			return 5 + 2 * m_nbPlayers > 52 ? 4 : 0;
 		}
 
 		/// <summary>
