@@ -354,7 +354,10 @@ namespace Gui
             Cancel.ImageAlign = ContentAlignment.MiddleLeft;
             // The Cancel icon uses id 100, the only id outside 0 to 51 that has its own image
             // file.
-            Cancel.Image = new Bitmap(System.Drawing.Image.FromFile(getCardFileNameFromId(100)));
+            using (System.Drawing.Image file_ = System.Drawing.Image.FromFile(getCardFileNameFromId(100)))
+            {
+                Cancel.Image = new Bitmap(file_);
+            }
             Cancel.BackColor = m_color_Options;
             Cancel.Click += Panel_Cancel_Click;
             ControlsAdd(panel_, Cancel);
@@ -583,7 +586,7 @@ namespace Gui
             text2_.Width = Cancel_.Width;
             text2_.Name = "Error";
             text2_.Text = "";
-            text_.BackColor = m_color_Options;
+            text2_.BackColor = m_color_Options;
             text2_.ReadOnly = true;
             text2_.Multiline = true;
             ControlsAdd(panel_, text2_);
@@ -1193,7 +1196,16 @@ namespace Gui
         {
             TagClass tag_ = (TagClass)but_.Tag;
             // The image follows the tag's id, so callers set the Tag first.
-            but_.Image = new Bitmap(System.Drawing.Image.FromFile(getCardFileNameFromId(tag_.m_id)));
+            // The old image is this button's own copy, so it is freed once replaced.
+            System.Drawing.Image old_ = but_.Image;
+            using (System.Drawing.Image file_ = System.Drawing.Image.FromFile(getCardFileNameFromId(tag_.m_id)))
+            {
+                but_.Image = new Bitmap(file_);
+            }
+            if (old_ != null)
+            {
+                old_.Dispose();
+            }
         }
         /// <summary>
         /// Returns a new bitmap owned by the caller; the source image is not modified.
@@ -1229,6 +1241,8 @@ namespace Gui
         {
             Button CalculateB_ = (Button)m_Calculate.Controls["Calculate"];
             CalculateB_.Text = "Calculate Probabilities ... wait .... (30s)";
+            // The run blocks this thread, so the waiting text is painted first.
+            Application.DoEvents();
             CalculateB_Click_Help();
             // After the first run the handler is swapped for CalculateB2_Click, which skips the
             // waiting text. Both handlers are removed first so exactly one stays attached, however

@@ -32,7 +32,10 @@ namespace Gui
             {
                 // With no image, a 5-pixel pen in the button's own back colour is drawn over the
                 // client rectangle, covering the edge that the base paint leaves.
-                pevent.Graphics.DrawRectangle(new Pen(this.BackColor, 5), this.ClientRectangle);
+                using (Pen pen_ = new Pen(this.BackColor, 5))
+                {
+                    pevent.Graphics.DrawRectangle(pen_, this.ClientRectangle);
+                }
             }
             else
             {
