@@ -110,14 +110,14 @@ namespace CLInterface
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool isError()
 		{
-			// Any nonzero CPIvide counts as an error.
-			return m_ptr->CPIvide != 0;
+			// Any nonzero m_error counts as an error.
+			return m_ptr->m_error != 0;
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				DestroyNative();
 			}

@@ -31,7 +31,7 @@ namespace CLInterface
 		private fixed int m_table[5];
 		private int m_nbPlayers;
 		private int m_nbSimulations;
-		public int CPIvide;
+		public int m_error;
 
 		public CardInputsBase* Initialize()
 		{
@@ -44,7 +44,7 @@ namespace CLInterface
 			}
 			m_nbPlayers = 0;
 			m_nbSimulations = 10000;
-			CPIvide = 0;
+			m_error = 0;
 			fixed (CardInputsBase* this_ = &this)
 			{
 				return this_;
@@ -99,9 +99,9 @@ namespace CLInterface
 				m_results[i] = 0;
 			}
 			int nbCards_ = 5 + 2 * m_nbPlayers;
-			// The values of CPIvide index the messages of error().
-			CPIvide = m_nbPlayers == 0 ? 3 : nbCards_ > 52 ? 4 : 0;
-			if (CPIvide != 0)
+			// The values of m_error index the messages of error().
+			m_error = m_nbPlayers == 0 ? 3 : nbCards_ > 52 ? 4 : 0;
+			if (m_error != 0)
 			{
 				return 0;
 			}
@@ -122,14 +122,14 @@ namespace CLInterface
 				cards_[i] = id_;
 				if (id_ < -1 || id_ > 51)
 				{
-					CPIvide = 1;
+					m_error = 1;
 					return 0;
 				}
 				if (id_ >= 0)
 				{
 					if (used_[id_])
 					{
-						CPIvide = 2;
+						m_error = 2;
 						return 0;
 					}
 					used_[id_] = true;
@@ -241,7 +241,7 @@ namespace CLInterface
 		{
 			string[] errors_ = { "", "A card id is outside -1..51", "The same card is given twice",
 				"No player", "Not enough cards left to deal" };
-			return setText(errors_[CPIvide]);
+			return setText(errors_[m_error]);
 		}
 
 		private sbyte* setText(string text_)
