@@ -67,12 +67,12 @@ namespace Gui
 
         private void OKB_Click(object sender, EventArgs e)
         {
-            int temp = AuctionB_Leave_help();
+            int bid = AuctionB_Leave_help();
             // A negative result means the entry was rejected and the message already shown, so the
             // dialog stays open.
-            if(temp < 0)
+            if(bid < 0)
                 return;
-            moneyWithdraw((uint)temp);
+            moneyWithdraw((uint)bid);
             this.Hide();
         }
 

@@ -254,7 +254,7 @@ namespace Gui
                 height_ = 29;
             }
 
-            Button card_ = new Button();
+            Button card_ = null;
             int cardStart_ = interTop_;
             for (int i = 1; i < 5 + 1; i++)
             {
@@ -435,9 +435,7 @@ namespace Gui
             m_FullProba = panel_;
             Control Cancel_ = panel_.Controls["Cancel"];
             int top_ = bottom(Cancel_);
-            RichTextBox TextBox1_ = null;
-
-            TextBox1_ = new RichTextBox();
+            RichTextBox TextBox1_ = new RichTextBox();
             TextBox1_.Text = msg_;
             TextBox1_.Height = 150;
             TextBox1_.Top = top_;
@@ -457,8 +455,8 @@ namespace Gui
         /// </summary>
         private void setTextNumberPlayer()
         {
-            ((Button)Controls["Options_Options"].Controls["Add"]).Text = "Add Player (current: " + nbPlayers() + ")";
-            ((Button)Controls["Options_Options"].Controls["Remove"]).Text = "Remove Player  (current: " + nbPlayers() + ")";
+            Controls["Options_Options"].Controls["Add"].Text = "Add Player (current: " + nbPlayers() + ")";
+            Controls["Options_Options"].Controls["Remove"].Text = "Remove Player  (current: " + nbPlayers() + ")";
         }
 
 
@@ -655,7 +653,7 @@ namespace Gui
             OK_.Name = "Menu";
             OK_.Text = "Tools";
             OK_.BackColor = m_color_Options;
-            OK_.Click += pokerProbaToolStripMenuItem_Click;
+            OK_.Click += Menu_Click;
             OK_.TextAlign = ContentAlignment.MiddleLeft;
             ControlsAdd(panel_, OK_);
 
@@ -898,7 +896,7 @@ namespace Gui
             for (int i = 10; i > 0; i--)
             {
                 Control Player_ = Controls["Player" + i.ToString()];
-                ((Button)Player_.Controls["proba"]).BackColor = m_color_ToCalculate;
+                Player_.Controls["proba"].BackColor = m_color_ToCalculate;
             }
         }
         private void showButtonPlayerProbaDone()
@@ -907,7 +905,7 @@ namespace Gui
             for (int i = 10; i > 0; i--)
             {
                 Control Player_ = Controls["Player" + i.ToString()];
-                ((Button)Player_.Controls["proba"]).BackColor = m_color_Button;
+                Player_.Controls["proba"].BackColor = m_color_Button;
             }
         }
 
@@ -960,7 +958,7 @@ namespace Gui
             MenuItem menu_ = (MenuItem)sender;
             string name_ = menu_.Text;
             name_ = getNameFromName(name_, 0);
-            ((Button)Controls[name_ + " 0"]).BackColor = Color.Red;
+            Controls[name_ + " 0"].BackColor = Color.Red;
             showButtonPlayerProbaToCalculate();
         }
 
@@ -969,7 +967,7 @@ namespace Gui
             MenuItem menu_ = (MenuItem)sender;
             string name_ = menu_.Text;
             name_ = getNameFromName(name_, 0);
-            ((Button)Controls[name_ + " 0"]).BackColor = Color.Lime;
+            Controls[name_ + " 0"].BackColor = Color.Lime;
         }
         private void Card_Click(object sender, EventArgs e)
         {
@@ -978,7 +976,6 @@ namespace Gui
             // slot.
             m_CardChooseB.Tag = button_;
             m_CardChooseB.BringToFront();
-            ControlSize sizeOri = m_sizesOri[NameOri(this)];
             hidePanels(m_CardChooseB);
             // A panel takes no focus: the first "no card" button, never hidden, takes it so that
             // Escape reaches CardChooseB_KeyDown.
@@ -1029,9 +1026,6 @@ namespace Gui
 
         private void CardChooseB_Click(object sender, EventArgs e)
         {
-            var me = e as MouseEventArgs;
-            // A click from the keyboard, or from Mono, comes with a plain EventArgs.
-            MouseButtons mouseButtons = me == null ? MouseButtons.None : me.Button;
             Button card_ = (Button)sender;
             TagClass tag_ = (TagClass)card_.Tag;
             if (!card_.Enabled)
@@ -1165,7 +1159,7 @@ namespace Gui
         private int calculateIDCardPlayer(int playerNb_, int cardNb_)
         {
             string player_ = "Player" + playerNb_.ToString();
-            Panel panel_ = (Panel)Controls[player_];
+            Control panel_ = Controls[player_];
             Button but_ = (Button)panel_.Controls[cardNb_.ToString()];
             return calculateIDCard(but_);
         }
@@ -1186,8 +1180,7 @@ namespace Gui
         /// </summary>
         private int calculateIDCardTable(int cardNb_)
         {
-            string player_ = "Table";
-            Panel panel_ = (Panel)Controls[player_];
+            Control panel_ = Controls["Table"];
             Button but_ = (Button)panel_.Controls[cardNb_.ToString()];
             return calculateIDCard(but_);
         }
@@ -1239,7 +1232,7 @@ namespace Gui
 
         private void CalculateB_Click(object sender, EventArgs e)
         {
-            Button CalculateB_ = (Button)m_Calculate.Controls["Calculate"];
+            Control CalculateB_ = m_Calculate.Controls["Calculate"];
             CalculateB_.Text = "Calculate Probabilities ... wait .... (30s)";
             // The run blocks this thread, so the waiting text is painted first.
             Application.DoEvents();
@@ -1264,14 +1257,14 @@ namespace Gui
                 CardInputs cardsInput_ = new CardInputs();
                 cardsInput_.nbSimulations_set(m_nbSimulation);
                 
-                int id12_ = calculateIDCardTable(1);
-                int id13_ = calculateIDCardTable(2);
-                int id2_ = calculateIDCardTable(3);
-                int id5_ = calculateIDCardTable(4);
-                int id7_ = calculateIDCardTable(5);
+                int table1_ = calculateIDCardTable(1);
+                int table2_ = calculateIDCardTable(2);
+                int table3_ = calculateIDCardTable(3);
+                int table4_ = calculateIDCardTable(4);
+                int table5_ = calculateIDCardTable(5);
 
                 // Table slots are passed in order 1 to 5; an empty slot passes -1.
-                cardsInput_.table_push_back(id12_, id13_, id2_, id5_, id7_);
+                cardsInput_.table_push_back(table1_, table2_, table3_, table4_, table5_);
 
                 for (int i = 1; i < 11; i++)
                 {
@@ -1279,10 +1272,9 @@ namespace Gui
                     // not Player n+1.
                     if (calculateExistPlayer(i))
                     {
-                        int id8_ = calculateIDCardPlayer(i, 1);
-                        int id23_ = calculateIDCardPlayer(i, 2);
-                        bool player_ = true;
-                        cardsInput_.players_push_back(player_, id8_, id23_);
+                        int card1_ = calculateIDCardPlayer(i, 1);
+                        int card2_ = calculateIDCardPlayer(i, 2);
+                        cardsInput_.players_push_back(true, card1_, card2_);
                      }
                 }
 
@@ -1307,7 +1299,7 @@ namespace Gui
                         // halves to even.
                         double probaWin_ = Convert.ToDouble(Convert.ToInt32(1000 * cardsInput_.getProbaWin(nbPlayerOut_ - 1))) / 10;
                         string probaWinFull_ = cardsInput_.getProbaWinFullString(nbPlayerOut_ - 1);
-                        Panel Player_ = (Panel)Controls["Player" + i.ToString()];
+                        Control Player_ = Controls["Player" + i.ToString()];
 
                         Player_.Controls["proba"].Text = probaWin_.ToString() + "%";
 
@@ -1329,7 +1321,7 @@ namespace Gui
         private void McSim_Click(object sender, EventArgs e)
         {
             try{
-                string val_ = (m_NbMC.Controls["McSim"]).Text;
+                string val_ = m_NbMC.Controls["McSim"].Text;
                 // Empty or non-numeric text, and values outside the int range, throw and are
                 // caught below. 0 and negatives are accepted and clamped to 1 by the setter.
                 nbSimulations = Convert.ToInt32(val_);
@@ -1359,7 +1351,7 @@ namespace Gui
             {
                 try
                 {
-                    var Player_ = (Panel)Controls["Player" + id.ToString()];
+                    Control Player_ = Controls["Player" + id.ToString()];
                     removeCard((Button)Player_.Controls["1"]);
                     removeCard((Button)Player_.Controls["2"]);
                 }
@@ -1369,7 +1361,7 @@ namespace Gui
             {
                 try
                 {
-                    Panel Table = (Panel)Controls["Table"];
+                    Control Table = Controls["Table"];
                     removeCard((Button)Table.Controls[id.ToString()]);
                 }
                 catch { }
@@ -1486,7 +1478,7 @@ namespace Gui
         }
         //----
 
-        private void pokerProbaToolStripMenuItem_Click(object sender, EventArgs e)
+        private void Menu_Click(object sender, EventArgs e)
         {
             hidePanels(m_Options);
         }
