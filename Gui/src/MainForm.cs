@@ -1486,21 +1486,3 @@ namespace Gui
 
     }
 }
-
-/// <summary>
-/// Per-control state. m_id is a card id from 0 to 51, or -1 for an empty slot or a control that
-/// holds no card. m_tag holds the report text for the % buttons.
-/// </summary>
-public class TagClass
-{
-    public int m_id;
-    public string m_tag;
-    public bool resize_;
-
-    public TagClass(int id_, string tag_, bool resize_)
-    {
-        m_id = id_;
-        m_tag = tag_;
-        this.resize_ = resize_;
-    }
-}

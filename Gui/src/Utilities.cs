@@ -3,6 +3,10 @@ using System.Drawing;
 
 namespace Gui
 {
+    /// <summary>
+    /// Per-control state. m_id is a card id from 0 to 51, or -1 for an empty slot or a control that
+    /// holds no card. m_tag holds the report text for the % buttons.
+    /// </summary>
     class TagClass
     {
         public int m_id = -1;
