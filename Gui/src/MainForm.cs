@@ -614,11 +614,10 @@ namespace Gui
             ControlsRemove(panel_, Cancel_);
 
             m_Calculate = panel_;
-            int top2_ = 0;
             //------
             Button OK_ = new Button();
             OK_.Height = m_button_size;
-            OK_.Top = top2_;
+            OK_.Top = 0;
             OK_.Width = panel_.Width;
             OK_.Name = "Calculate";
             OK_.Text = "Calculate Probabilities (first call quite slow ~30s)";
@@ -644,11 +643,10 @@ namespace Gui
 
             m_Menu = panel_;
             panel_.Tag = m_Options;
-            int top2_ = 0;
             //------
             Button OK_ = new Button();
             OK_.Height = m_button_size;
-            OK_.Top = top2_;
+            OK_.Top = 0;
             OK_.Width = panel_.Width;
             OK_.Name = "Menu";
             OK_.Text = "Tools";
